@@ -21,6 +21,8 @@ namespace SyncFTP
 
         //メインクラス作成 
         Data data = Data.Instance;
+        // コントロールコネクションの受信用
+        private static StreamReader sr;
         #region FTPコマンド処理
         /**********************************/
         /*FTPサーバーに命令を与える処理    */
@@ -58,9 +60,10 @@ namespace SyncFTP
             {
                 if (data.NetStream_Ctrl.CanRead)
                 {
-                    // The reader is rebuilt on every call, so any bytes it buffered beyond the
-                    // last line read are dropped when it goes out of scope.
-                    StreamReader sr = new StreamReader(data.NetStream_Ctrl, data.ServerEnc);
+                    // One reader is kept for each control connection, so a reply that arrived in
+                    // its buffer with the one before it is read by the next call.
+                    if (sr == null || sr.BaseStream != data.NetStream_Ctrl)
+                        sr = new StreamReader(data.NetStream_Ctrl, data.ServerEnc);
                     //メッセージを読み込む
                     do
                     {
