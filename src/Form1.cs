@@ -751,6 +751,7 @@ namespace SyncFTP
             this.listView_Local.Columns.Add(this.columnHeader3);
             this.listView_Local.Columns.Add(this.columnHeader2);
             this.listView_Local.Columns.Add(this.columnHeader1);
+            this.listView_Local.ContextMenu = this.contextMenu_Local;
             this.listView_Local.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.listView_Local.Location = new System.Drawing.Point(3, 30);
             this.listView_Local.Name = "listView_Local";
@@ -789,6 +790,7 @@ namespace SyncFTP
             this.listView_Remote.Columns.Add(this.columnHeader5);
             this.listView_Remote.Columns.Add(this.columnHeader6);
             this.listView_Remote.Columns.Add(this.columnHeader7);
+            this.listView_Remote.ContextMenu = this.contextMenu_remote;
             this.listView_Remote.ForeColor = System.Drawing.Color.FromArgb(0, 0, 0);
             this.listView_Remote.Location = new System.Drawing.Point(3, 30);
             this.listView_Remote.Name = "listView_Remote";
