@@ -311,8 +311,8 @@ namespace SyncFTP
                 //レスポンスの文字コードを指定
                 try
                 {
-                    // Any value other than "EUC" or "UTF8", including a missing row, uses the
-                    // system ANSI code page.
+                    // Any value other than "EUC" or "UTF8", including a missing row, uses
+                    // Shift_JIS.
                     if (data.DataTable.Rows[6]["Value"].ToString().Equals("EUC"))
                     {
                         data.ServerEnc = Encoding.GetEncoding("EUC-JP");
@@ -323,7 +323,7 @@ namespace SyncFTP
                     }
                     else
                     {
-                        data.ServerEnc = Encoding.Default;
+                        data.ServerEnc = Encoding.GetEncoding("shift_jis");
                     }
                 }
                 catch

@@ -252,7 +252,7 @@ namespace SyncFTP
 
                     if (data.FileEnc == 1)
                         // シフトJIS
-                        EncodingType = Encoding.Default;
+                        EncodingType = Encoding.GetEncoding("shift_jis");
                     else if (data.FileEnc == 2)
                         // EUC
                         EncodingType = Encoding.GetEncoding("EUC-JP");

@@ -287,11 +287,10 @@ namespace SyncFTP
                 {
                     Encoding EncodingType;
 
-                    // FileEnc: 1 is Encoding.Default (the system ANSI code page, Shift_JIS on
-                    // Japanese Windows), 2 is EUC-JP, and any other non-zero value is UTF-8.
+                    // FileEnc: 1 is Shift_JIS, 2 is EUC-JP, and any other non-zero value is UTF-8.
                     if (data.FileEnc == 1)
                         // シフトJIS
-                        EncodingType = Encoding.Default;
+                        EncodingType = Encoding.GetEncoding("shift_jis");
                     else if (data.FileEnc == 2)
                         // EUC
                         EncodingType = Encoding.GetEncoding("EUC-JP");
@@ -629,10 +628,11 @@ namespace SyncFTP
         {
             try
             {
-                // A trailing separator is forced so that "C:\\a" does not match "C:\\ab".
+                // A trailing separator is forced so that "C:\\a" does not match "C:\\ab". The
+                // separator is the one GetFullPath gives ("/" under Mono's path mapping).
                 // GetFullPath resolves ".." before the prefix test, and any path error counts as
                 // outside.
-                string basePath = Path.GetFullPath(baseFolder).TrimEnd('\\') + "\\";
+                string basePath = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 string fullPath = Path.GetFullPath(path);
                 return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
             }
