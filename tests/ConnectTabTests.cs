@@ -1,5 +1,7 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SyncFTP;
 using Xunit;
@@ -157,6 +159,42 @@ namespace SyncFTP.Tests
                 Assert.Contains("指定されたサーバー側のパスは存在しません", Log(form));
                 Assert.Equal("/", form.tbox_RemotePath_R.Text);
                 Raise(form, "btn_Dis_connect_Click");
+            }
+        }
+
+        [Fact]
+        public void ScreenTallerThanWideSwitchesToUprightLayout()
+        {
+            // The screen's bounds as Mono holds them; the test turns the screen upright and back.
+            var bounds = typeof(Screen).GetField("bounds", BindingFlags.Instance | BindingFlags.NonPublic);
+            object wide = bounds.GetValue(Screen.PrimaryScreen);
+            using (Form1 form = Start(null))
+            using (var dialog = new HostSetDialog())
+            {
+                dialog.Show();
+                // Mono shifts the dialog's buttons by a few pixels, so they are compared with each
+                // other: OK above Cancel when wide, beside it when upright.
+                Control ok = dialog.Controls.Find("btn_Set_Ok", true)[0], cancel = dialog.Controls.Find("btn_Set_Cancel", true)[0];
+                try
+                {
+                    dialog.Height += 1;
+                    Assert.True(ok.Top < cancel.Top);
+
+                    bounds.SetValue(Screen.PrimaryScreen, new Rectangle(0, 0, 480, 640));
+                    form.Height += 1;
+                    dialog.Height += 1;
+                    Assert.Equal(167, form.listView_Local.Height);
+                    Assert.Equal(new Point(3, 230), form.tbox_Show_L.Location);
+                    Assert.InRange(ok.Top - cancel.Top, -2, 2);
+                    Assert.True(ok.Left < cancel.Left);
+                }
+                finally
+                {
+                    bounds.SetValue(Screen.PrimaryScreen, wide);
+                }
+                form.Height += 1;
+                Assert.Equal(131, form.listView_Local.Height);
+                Assert.Equal(new Point(239, 3), form.tbox_Show_L.Location);
             }
         }
     }

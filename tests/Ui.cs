@@ -49,6 +49,37 @@ namespace SyncFTP.Tests
         }
     }
 
+    /// <summary>
+    /// The window connected through tab 接続 with a profile whose local folder and server folder
+    /// are new, holding what setup puts there; disposing it disconnects and closes the window.
+    /// </summary>
+    public sealed class Connected : IDisposable
+    {
+        public readonly Form1 Form;
+        public readonly string Local = Ui.TempDir(), Remote;
+
+        public Connected(FtpServer server, Action<Connected> setup = null, string savePath = "0")
+        {
+            string folder = "t" + Guid.NewGuid().ToString("N");
+            Remote = Path.Combine(server.Root, folder);
+            Directory.CreateDirectory(Remote);
+            setup?.Invoke(this);
+            Form = Ui.Start(Ui.Profile("test", server.Port, local: Local, server: "/" + folder, savePath: savePath));
+            Form.cBox_SetName.SelectedItem = "test";
+            Ui.Raise(Form, "btn_Connect_Click");
+            Assert.True(Data.Instance.IsConnect);
+        }
+
+        public string L(string name) => Path.Combine(Local, name);
+        public string R(string name) => Path.Combine(Remote, name);
+
+        public void Dispose()
+        {
+            Ui.Raise(Form, "btn_Dis_connect_Click");
+            Form.Dispose();
+        }
+    }
+
     /// <summary>Drives Form1 and answers its modal dialogs as a user would.</summary>
     public static class Ui
     {
@@ -93,19 +124,30 @@ namespace SyncFTP.Tests
 
         public static string Log(Form1 form) => form.tbox_Show_C.Text;
 
-        /// <summary>Selects a row as a right-click does, opens the menu (its Popup) and clicks an item.</summary>
-        public static void Menu(Form1 form, ListView list, string row, MenuItem item)
+        /// <summary>
+        /// Selects a row as a right-click does, opens the menu (its Popup) and clicks an item, or
+        /// the named item of its submenu.
+        /// </summary>
+        public static void Menu(ListView list, string row, MenuItem item, string sub = null)
         {
-            Select(list, row);
-            var menu = list == form.listView_Local ? form.contextMenu_Local : form.contextMenu_remote;
-            typeof(Menu).Assembly.GetType("System.Windows.Forms.ContextMenu")
-                .GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
-            Assert.Contains(item, menu.MenuItems.Cast<MenuItem>());
-            item.PerformClick();
+            Assert.Contains(item, Popup(list, row));
+            (sub == null ? item : item.MenuItems.Cast<MenuItem>().Single(m => m.Text == sub)).PerformClick();
         }
 
+        /// <summary>Selects a row and opens the list's right-click menu; returns its items.</summary>
+        public static MenuItem[] Popup(ListView list, string row)
+        {
+            Select(list, row);
+            typeof(ContextMenu).GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(list.ContextMenu, new object[] { EventArgs.Empty });
+            return list.ContextMenu.MenuItems.Cast<MenuItem>().ToArray();
+        }
+
+        /// <summary>Opens the list's tab and selects a row (null: none) as a click does.</summary>
         public static void Select(ListView list, string row)
         {
+            ((TabControl)list.Parent.Parent).SelectedTab = (TabPage)list.Parent;
+            Application.DoEvents();
             list.SelectedItems.Clear();
             ListViewItem item = row == null ? null : list.Items.Cast<ListViewItem>().Single(i => i.Text == row);
             if (item != null) item.Selected = true;
