@@ -41,8 +41,8 @@ namespace SyncFTP.Tests
                     Fill("btn_Set_Ok", "tBox_SetName", "new", "tBox_Host", "example", "tBox_User", "u", "tBox1_PortNum", "2x"));
                 Assert.Equal(new[] { "接続名を入力してください", "ホスト名を入力してください", "ユーザー名を入力してください" }, texts);
                 Assert.Equal(new object[] { "old", "new" }, Combo(form));
-                Assert.Contains("<ItemName>PortNum</ItemName>\r\n    <Value>21</Value>", Saved().Replace("\n", "\r\n").Replace("\r\r", "\r"));
-                Assert.Contains("<Value>example</Value>", Saved());
+                Assert.Equal("21", Setting("new", "PortNum"));
+                Assert.Equal("example", Setting("new", "Host"));
 
                 // An existing name asks first: Cancel keeps the dialog open, OK replaces the profile.
                 texts = Answer(() => Raise(form, "btn_NewConnect_Click"),
@@ -51,7 +51,7 @@ namespace SyncFTP.Tests
                 Assert.Equal(2, texts.Count);
                 Assert.Contains("同じ接続名が存在します", texts[0]);
                 Assert.Equal(new object[] { "new", "old" }, Combo(form));
-                Assert.Contains("<Value>other</Value>", Saved());
+                Assert.Equal("other", Setting("old", "Host"));
 
                 // Cancel saves nothing.
                 Answer(() => Raise(form, "btn_NewConnect_Click"),
@@ -77,8 +77,7 @@ namespace SyncFTP.Tests
                 Assert.Equal("2121", shownPort);
                 Assert.Equal(new[] { "同じ接続名が存在します" }, texts);
                 Assert.Equal(new object[] { "one", "renamed" }, Combo(form));
-                Assert.Contains("<renamed>", Saved());
-                Assert.Contains("<Value>changed</Value>", Saved());
+                Assert.Equal("changed", Setting("renamed", "Host"));
                 Assert.DoesNotContain("<two>", Saved());
             }
         }

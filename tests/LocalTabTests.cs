@@ -12,8 +12,6 @@ namespace SyncFTP.Tests
         private readonly FtpServer server;
         public LocalTabTests(FtpServer server) { this.server = server; }
 
-        private static readonly byte[] Binary = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToArray();
-
         private static void Folder(Connected c)
         {
             Directory.CreateDirectory(c.L("up/deep"));
@@ -52,11 +50,10 @@ namespace SyncFTP.Tests
         [Fact]
         public void UploadWithCodeConvertsShiftJisTextToUtf8()
         {
-            const string text = "日本語のテキストファイルです。文字コードを変換してアップロードします。";
-            using (var c = new Connected(server, s => File.WriteAllBytes(s.L("sj.txt"), Encoding.GetEncoding("shift_jis").GetBytes(text + "\r\n"))))
+            using (var c = new Connected(server, s => File.WriteAllBytes(s.L("sj.txt"), Encoding.GetEncoding("shift_jis").GetBytes(Japanese + "\r\n"))))
             {
                 Menu(c.Form.listView_Local, "sj.txt", c.Form.menuItem_LoUpload, "UTF8");
-                Assert.Equal(text, Encoding.UTF8.GetString(File.ReadAllBytes(c.R("sj.txt"))).TrimEnd('\r', '\n'));
+                Assert.Equal(Japanese, Encoding.UTF8.GetString(File.ReadAllBytes(c.R("sj.txt"))).TrimEnd('\r', '\n'));
             }
         }
 

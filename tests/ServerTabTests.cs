@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using SyncFTP;
 using Xunit;
 using static SyncFTP.Tests.Ui;
 
@@ -14,8 +13,6 @@ namespace SyncFTP.Tests
         private readonly FtpServer server;
         public ServerTabTests(FtpServer server) { this.server = server; }
 
-        private static readonly byte[] Binary = Enumerable.Range(0, 30000).Select(i => (byte)(i * 13)).ToArray();
-        private const string Text = "日本語のテキストファイルです。文字コードを変換してダウンロードします。";
 
         private static string Mode(string path)
         {
@@ -34,11 +31,12 @@ namespace SyncFTP.Tests
                 Open(c.Form, c.Form.listView_Remote, "dir");
                 Assert.Equal(new[] { "..", "inner.txt" }, Rows(c.Form.listView_Remote));
                 Assert.Equal(top + "/dir", c.Form.tbox_RemotePath_R.Text);
-                Assert.Contains("<Value>" + top + "/dir</Value>", File.ReadAllText(Data.Instance.ConnectSetFilePath));
+                Assert.Equal(top + "/dir", Setting("test", "ServerPath"));
+                Assert.Equal(c.Local, Setting("test", "LocalPath"));
 
                 Open(c.Form, c.Form.listView_Remote, "..");
                 Assert.Equal(new[] { "..", "dir" }, Rows(c.Form.listView_Remote));
-                Assert.Contains("<Value>" + top + "</Value>", File.ReadAllText(Data.Instance.ConnectSetFilePath));
+                Assert.Equal(top, Setting("test", "ServerPath"));
             }
         }
 
@@ -68,14 +66,14 @@ namespace SyncFTP.Tests
             Encoding sjis = Encoding.GetEncoding("shift_jis"), euc = Encoding.GetEncoding("euc-jp");
             using (var c = new Connected(server, s =>
             {
-                File.WriteAllBytes(s.R("sj.txt"), sjis.GetBytes(Text + "\n"));
-                File.WriteAllBytes(s.R("euc.txt"), euc.GetBytes(Text + "\n"));
+                File.WriteAllBytes(s.R("sj.txt"), sjis.GetBytes(Japanese + "\n"));
+                File.WriteAllBytes(s.R("euc.txt"), euc.GetBytes(Japanese + "\n"));
             }))
             {
                 Menu(c.Form.listView_Remote, "sj.txt", c.Form.menuItem_ReDownload, "UTF8");
-                Assert.Equal(Encoding.UTF8.GetBytes(Text + "\r\n"), File.ReadAllBytes(c.L("sj.txt")));
+                Assert.Equal(Encoding.UTF8.GetBytes(Japanese + "\r\n"), File.ReadAllBytes(c.L("sj.txt")));
                 Menu(c.Form.listView_Remote, "euc.txt", c.Form.menuItem_ReDownload, "SHIFT_JIS");
-                Assert.Equal(sjis.GetBytes(Text + "\r\n"), File.ReadAllBytes(c.L("euc.txt")));
+                Assert.Equal(sjis.GetBytes(Japanese + "\r\n"), File.ReadAllBytes(c.L("euc.txt")));
             }
         }
 

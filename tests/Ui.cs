@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using SyncFTP;
 using Xunit;
 
@@ -32,7 +33,6 @@ namespace SyncFTP.Tests
             process = Process.Start(new ProcessStartInfo("/usr/bin/python3",
                 $"-m pyftpdlib -i 127.0.0.1 -p {Port} -w -d {Root} -u {User} -P {Pass}")
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
-            process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
             process.BeginOutputReadLine();
             for (int i = 0; ; i++)
@@ -83,6 +83,9 @@ namespace SyncFTP.Tests
     /// <summary>Drives Form1 and answers its modal dialogs as a user would.</summary>
     public static class Ui
     {
+        public static readonly byte[] Binary = Enumerable.Range(0, 30000).Select(i => (byte)(i * 13)).ToArray();
+        public const string Japanese = "日本語のテキストファイルです。文字コードを変換して転送します。";
+
         public static string TempDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "syncftp-" + Guid.NewGuid().ToString("N"));
@@ -113,6 +116,11 @@ namespace SyncFTP.Tests
             Application.DoEvents();
             return form;
         }
+
+        /// <summary>An item's value in a profile of the settings file.</summary>
+        public static string Setting(string profile, string item) =>
+            XDocument.Load(Data.Instance.ConnectSetFilePath).Root.Elements(profile)
+                .Single(e => (string)e.Element("ItemName") == item).Element("Value").Value;
 
         public static T Get<T>(object owner, string field) =>
             (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
