@@ -550,12 +550,12 @@ namespace SyncFTP
             // 登録件数が100件を超えていたら、先頭の行を削除する
             if (System.Text.RegularExpressions.Regex.Matches(tbox_Show_C.Text, "\n").Count > 100)
             {
-                // The first removal only changes tbox_Show_C; the second removes another line from
-                // that result and copies it to all three boxes, so they stay identical. If the
-                // text had no newline, IndexOf would return -1 and Remove(0, 0) would leave it
-                // unchanged, but the count check above means a newline is always there.
+                // The line is removed from tbox_Show_C, which is then copied to the other two
+                // boxes, so they stay identical. If the text had no newline, IndexOf would return
+                // -1 and Remove(0, 0) would leave it unchanged, but the count check above means a
+                // newline is always there.
                 tbox_Show_C.Text = tbox_Show_C.Text.Remove(0, tbox_Show_C.Text.IndexOf("\n") + 1);
-                tbox_Show_S.Text = tbox_Show_L.Text = tbox_Show_C.Text = tbox_Show_C.Text.Remove(0, tbox_Show_C.Text.IndexOf("\n") + 1);
+                tbox_Show_S.Text = tbox_Show_L.Text = tbox_Show_C.Text;
             }
 
 

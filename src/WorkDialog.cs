@@ -65,6 +65,7 @@ namespace SyncFTP
 			this.btn_Cancel.Size = new System.Drawing.Size(71, 17);
 			this.btn_Cancel.TabIndex = 3;
 			this.btn_Cancel.Text = "Cancel";
+			this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
 			// WorkDialog
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
@@ -122,10 +123,10 @@ namespace SyncFTP
 				switch(_selctOptionValue )
 				{
 				case ProgressMsgOption.Percent:
-					// Integer percent, e.g. 37 of 120 gives 30%. A zero maximum or a value outside
-					// the bar's range throws, the empty catch swallows it, and the display stays
-					// as it was.
-					_progressValuePercent = ( (_progressValueTemp*100)/progressBar1.Maximum);
+					// Integer percent of the range from the minimum, e.g. 37 of 0 to 120 gives 30%. An
+					// empty range or a value outside the bar's range throws, the empty catch swallows
+					// it, and the display stays as it was.
+					_progressValuePercent = ( ((_progressValueTemp-progressBar1.Minimum)*100)/(progressBar1.Maximum-progressBar1.Minimum));
 					label_ProgressMsg.Text = _progressValuePercent.ToString() + "% " + _progressMsg;
 					progressBar1.Value = _progressValueTemp;
 					System.Windows.Forms.Application.DoEvents();		//上記のメッセージを表示第一
@@ -168,7 +169,7 @@ namespace SyncFTP
 				//エラーチェック
 				if ( value < 0 )
 				{
-					this.progressBar1.Value = 100;
+					this.progressBar1.Maximum = 100;
 				}
 				else
 				{
@@ -206,9 +207,9 @@ namespace SyncFTP
 			set
 			{
 				_progressValueTemp = value;
-                // Redraws only when the rise since the shown value is at most the step. With step
-                // 10 and the bar at 50, a value of 55 redraws and 70 does not.
-                if (_progressStepValue >= (_progressValueTemp - progressBar1.Value))
+                // Redraws only when the rise since the shown value is at least the step. With step
+                // 10 and the bar at 50, a value of 55 does not redraw and 70 does.
+                if ((_progressValueTemp - progressBar1.Value) >= _progressStepValue)
                     UpdateDialog();
 			}
 			get
@@ -225,5 +226,10 @@ namespace SyncFTP
 		}
 
 		#endregion
+
+		private void btn_Cancel_Click(object sender, System.EventArgs e)
+		{
+			_cancel = true;
+		}
 	}
 }
