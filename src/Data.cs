@@ -29,7 +29,7 @@ namespace SyncFTP
         private string inputDialogRes = "";
         private string connectSetFilePath = "";
         private int fileEnc;
-        private int dlFileSize;
+        private long dlFileSize;
         private bool isConnect;
         private bool isTypeA = true;
         private bool isOverWrite;
@@ -195,9 +195,9 @@ namespace SyncFTP
         /// <summary>
         /// ファイルサイズ
         /// </summary>
-        public int DlFileSize
+        public long DlFileSize
         {
-            // An int, so sizes above int.MaxValue bytes (about 2 GB) cannot be held.
+            // A long, so sizes above int.MaxValue bytes (about 2 GB) are held too.
             get { return this.dlFileSize; }
             set { this.dlFileSize = value; }
         }

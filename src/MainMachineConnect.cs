@@ -22,6 +22,7 @@ namespace SyncFTP
 				Uri uri = new Uri("http://www.google.co.jp/");
 				req = System.Net.WebRequest.Create(uri) as HttpWebRequest;
 				res = req.GetResponse() as HttpWebResponse;
+				res.Close();
 			}catch(Exception)
 			{
 				return false;

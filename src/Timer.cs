@@ -56,7 +56,8 @@ namespace SyncFTP
                 //(受信動作中の判定)
                 if (preCount < receiveCount)
                 {
-                    i = 0;
+                    // -1, so that the loop's i++ starts the count again from 0
+                    i = -1;
                     preCount = receiveCount;
                 }
                 // The flag is only seen after the sleep, so stopping can lag by up to one second.

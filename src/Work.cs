@@ -91,13 +91,13 @@ namespace SyncFTP
 
                         // A bare code line such as "254" ends the reply even though it has no
                         // trailing space or text.
-                        if (tempMsg.Length == 3)
+                        if (tempMsg.Length == 3 && msg.StartsWith(tempMsg))
                         {
                             //"254"のような番号のみの行の場合、ループ終了
                             break;
                         }
-                    } while (tempMsg.IndexOf("-") == 3);
-                    //'254-'で始まる継続行の間はループを続ける
+                    } while (msg.IndexOf("-") == 3 && !tempMsg.StartsWith(msg.Substring(0, 3) + " "));
+                    //'254-'で始まる応答は、途中の行の形によらず'254 'で始まる最終行までループを続ける
                 }
                 else
                 {
@@ -352,7 +352,9 @@ namespace SyncFTP
                     Form1.form1.Append_tbox_Show("Connected to  " + data.Host + "\r\n");
                 }
                 // The TcpClient constructor resolves and connects at once and throws on failure,
-                // so reaching the next step means the control connection is up.
+                // so reaching the next step means the control connection is up. A previous
+                // control connection (as on reconnect after 421) is closed first.
+                if (data.TcpClient_Ctrl != null) data.TcpClient_Ctrl.Close();
                 data.TcpClient_Ctrl = new TcpClient(data.Host, data.PortNum);
             }
             catch
@@ -757,14 +759,21 @@ namespace SyncFTP
             catch
             {
                 Form1.form1.Append_tbox_Show("データコネクションを確立できません\r\n");
+                socket.Close();
                 return;
             }
 
             //LISTの送信
             SendToServer("LIST", true);
             // Reads the 150/125 opening reply. The 226 completion may arrive in the same read,
-            // which the check below relies on.
-            GetMessage(true);
+            // which the check below relies on. Any other reply refuses the listing, so no data
+            // will come.
+            int num = GetMessage(true);
+            if (num != 125 && num != 150)
+            {
+                socket.Close();
+                return;
+            }
 
             //ファイルリスト作成
             MakeViewIcon(ReadListFromServer(ref socket));
@@ -798,16 +807,19 @@ namespace SyncFTP
             //PORTの送信
             if (!SendToServer("PORT " + localInfo, true))
             {
+                tcpListener.Stop();
                 return;
             }
             if (GetMessage(true) != 200)
             {
+                tcpListener.Stop();
                 return;
             }
 
             //LISTの送信
             if (!SendToServer("LIST", true))
             {
+                tcpListener.Stop();
                 return;
             }
             GetMessage(true);
@@ -822,6 +834,7 @@ namespace SyncFTP
                 if (wait >= 5000)
                 {
                     Form1.form1.Append_tbox_Show("アクティブモードで接続できません\r\n");
+                    tcpListener.Stop();
                     return;
                 }
                 wait *= 2;
@@ -834,12 +847,12 @@ namespace SyncFTP
             }
             catch
             {
+                tcpListener.Stop();
                 return;
             }
 
             //ファイルリスト作成
             MakeViewIcon(ReadListFromServer(ref socket));
-            // The listener is stopped only on the path that succeeds.
             tcpListener.Stop();
 
             //応答メッセージが同一パケットに入っている場合GeteMessageを実行する必要がない
@@ -922,14 +935,23 @@ namespace SyncFTP
             catch
             {
                 Form1.form1.Append_tbox_Show("データコネクションを確立できません\r\n");
+                socket.Close();
                 return list;
             }
 
             if (!SendToServer("LIST " + ReDirPath, false))
             {
+                socket.Close();
                 return list;
             }
-            GetMessage(false);
+            // 125/150 以外の応答ではリストは送られてこない
+            int num = GetMessage(false);
+            if (num != 125 && num != 150)
+            {
+                Form1.form1.Append_tbox_Show("ファイルリストを取得できません(" + ReDirPath + ")\r\n");
+                socket.Close();
+                return list;
+            }
             list = ReadListFromServer(ref socket);
 
             // Unlike the listing methods, this checks for "226 " with a trailing space, so the

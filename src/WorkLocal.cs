@@ -58,9 +58,10 @@ namespace SyncFTP
                 string SubFolderPath = Form1.form1.listView_Local.FocusedItem.Text;
                 if (SubFolderPath.Equals(".."))
                 {
-                    // When the only backslash is at index 0, as in "\\dir", going up moves to the
-                    // drive root instead of cutting down to an empty string.
-                    if (LoPath.LastIndexOf("\\") == 0)
+                    // When the last backslash is the root's, as in "\\dir" or "C:\\dir", going up
+                    // moves to the drive root instead of cutting down to "" or to "C:" (the
+                    // drive's current folder).
+                    if (LoPath.LastIndexOf("\\") == 0 || LoPath.LastIndexOf("\\") == LoPath.IndexOf(":\\") + 1)
                         LoPath = Directory.GetDirectoryRoot(LoPath);
                     else
                         LoPath = LoPath.Substring(0, LoPath.LastIndexOf("\\"));
@@ -215,11 +216,11 @@ namespace SyncFTP
             try
             {
                 // Directory.Move also renames files, which is why the same call serves both kinds.
-                // Failures are ignored and the list is simply reloaded.
                 Directory.Move(oldName, newName);
             }
             catch
             {
+                Form1.form1.Append_tbox_Show("名前変更処理に失敗しました\r\n");
             }
 
             LocalFileList(data.LocalPath);
@@ -242,6 +243,7 @@ namespace SyncFTP
                 Form1.form1.Append_tbox_Show("アップロードファイルを開く処理でエラーが発生しました" + "(" + uploadLocalPath + ")" + "\r\n");
                 if (fstream != null)
                     fstream.Close();
+                socket.Close();
                 return;
             }
             if (ExtensionJudgment(uploadLocalPath))
@@ -280,6 +282,7 @@ namespace SyncFTP
                         Form1.form1.Append_tbox_Show(uploadLocalPath + "のアップロード処理に失敗しました" + "\r\n");
                         if (fstream != null)
                             fstream.Close();
+                        socket.Close();
                         return;
                     }
 
@@ -402,6 +405,7 @@ namespace SyncFTP
             catch
             {
                 Form1.form1.Append_tbox_Show("データコネクションを確立できません");
+                socket.Close();
                 return;
             }
 

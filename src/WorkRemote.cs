@@ -83,6 +83,7 @@ namespace SyncFTP
             }
             catch
             {
+                Form1.form1.Append_tbox_Show("カレントディレクトリの移動に失敗しました" + "\r\n");
             }
 
             // Runs even when the change failed or threw, so the saved path is written on every
@@ -113,11 +114,10 @@ namespace SyncFTP
                         return;
 
                 // ファイルサイズ取得
-                data.DlFileSize = Int32.Parse(data.RemotoSelectListViewItem.SubItems[1].Text);
+                data.DlFileSize = Int64.Parse(data.RemotoSelectListViewItem.SubItems[1].Text);
 
                 // The size from column 1 is passed on so WriteToLocal can choose its buffer and
-                // its text read length. Int32.Parse above throws on a size over 2^31-1 or on text
-                // that is not a number.
+                // its text read length. Int64.Parse above throws on text that is not a number.
                 DownloadFile(data.RemotePath + "/" + data.RemotoSelectListViewItem.Text, data.LocalPath + "\\" + data.RemotoSelectListViewItem.Text, data.DlFileSize);
                 LocalFileList(data.LocalPath);
             }
@@ -246,7 +246,7 @@ namespace SyncFTP
         /// </summary>
         /// <param name="socket">読み込みを行うソケット</param>
         /// <param name="downloadLoFilePath">保存ファイルパス</param>
-        private void WriteToLocal(ref Socket socket, string downloadLoFilePath, int size)
+        private void WriteToLocal(ref Socket socket, string downloadLoFilePath, long size)
         {
             // Buffer size only affects the raw copy loops: 2048 bytes when the file is over 10000
             // bytes, otherwise 1024.
@@ -309,8 +309,8 @@ namespace SyncFTP
                         // The whole file is read in one call. size*2 allows for growth over the
                         // listed size, and ReadBytes returns early when the server closes the
                         // stream. For example, a 5000-byte file asks for up to 10000 bytes. Above
-                        // about 1 GB, size*2 overflows int.
-                        tempbuffer = binaryReader.ReadBytes(size * 2);
+                        // about 1 GB, size*2 does not fit an int and the read fails.
+                        tempbuffer = binaryReader.ReadBytes(checked((int)(size * 2)));
                         // The source encoding is detected from the received bytes, and the text is
                         // then re-encoded into the chosen target encoding.
                         FoundCode = GetCode(tempbuffer);
@@ -320,7 +320,7 @@ namespace SyncFTP
                         Form1.form1.Append_tbox_Show(downloadLoFilePath + "のダウンロード処理に失敗しました" + "\r\n");
                         if (fstream != null)
                             fstream.Close();
-                        // This early return leaves the socket open, unlike the other exits.
+                        socket.Close();
                         return;
                     }
 
@@ -366,6 +366,7 @@ namespace SyncFTP
                         { buffer = binaryReader.ReadBytes(BuffSize); }
                         catch
                         {
+                            Form1.form1.Append_tbox_Show(downloadLoFilePath + "のダウンロード処理に失敗しました" + "\r\n");
                             break;
                         }
 
@@ -398,6 +399,7 @@ namespace SyncFTP
                     { buffer = binaryReader.ReadBytes(BuffSize); }
                     catch
                     {
+                        Form1.form1.Append_tbox_Show(downloadLoFilePath + "のダウンロード処理に失敗しました" + "\r\n");
                         break;
                     }
 
@@ -435,7 +437,7 @@ namespace SyncFTP
         /// </summary>
         /// <param name="downloadReFilePath">リモート上でのダウンロードファイルパス</param>
         /// <param name="downloadLoFilePath">保存先ファイルパス</param>
-        private void DownloadFile(string downloadReFilePath, string downloadLoFilePath, int size)
+        private void DownloadFile(string downloadReFilePath, string downloadLoFilePath, long size)
         {
             // Files over 1,000,000 bytes need the user's confirmation first; cancelling logs the
             // cancellation and sends nothing.
@@ -466,19 +468,26 @@ namespace SyncFTP
             catch
             {
                 Form1.form1.Append_tbox_Show("データコネクションを確立できません");
+                socket.Close();
                 return;
             }
 
-            // The data socket is already connected before RETR, as passive mode requires. If RETR
-            // cannot be sent, that socket is left open.
+            // The data socket is already connected before RETR, as passive mode requires.
             if (!SendToServer("RETR " + downloadReFilePath, true))
             {
                 Form1.form1.Append_tbox_Show("FTPコマンドRETRの送信に失敗しました");
+                socket.Close();
                 return;
             }
             // Consumes the 150/125 preliminary reply. The server may also have sent 226 along with
-            // it, which is checked below.
-            GetMessage(true);
+            // it, which is checked below. Any other reply refuses the file, so the local file is
+            // left as it is.
+            int num = GetMessage(true);
+            if (num != 125 && num != 150)
+            {
+                socket.Close();
+                return;
+            }
 
             WriteToLocal(ref socket, downloadLoFilePath, size);
 
@@ -566,8 +575,11 @@ namespace SyncFTP
 
                     if (line.StartsWith("-"))
                     {
-                        // ファイルサイズ取得
-                        data.DlFileSize = Int32.Parse(InputLineExtraction(line, "size"));
+                        // ファイルサイズ取得(読み取れない行は飛ばす)
+                        long size;
+                        if (!Int64.TryParse(InputLineExtraction(line, "size"), out size))
+                            continue;
+                        data.DlFileSize = size;
 
                         // Individual file overwrite prompts are shown only when IsOverWtrite is
                         // set. Without it, existing files are replaced silently after the
@@ -580,25 +592,12 @@ namespace SyncFTP
                     }
                     else if (line.StartsWith("l"))
                     {
-                        // The symlink line is cut at "->", but filename was already taken before
-                        // this and is what the recursion uses. The link is then followed as a
-                        // folder.
+                        // シンボリックリンクはたどらない(自身や親フォルダを指すリンクでは再帰が終わらないため)
                         const int arrayFirst = 0;
                         int index = line.IndexOf("->");
-                        line = line.Substring(arrayFirst, index);           // 指定文字列前の文字列(フォルダおよびファイル名)まで切り出す
+                        line = line.Substring(arrayFirst, index - 1);           // " ->"より前の文字列(フォルダおよびファイル名)まで切り出す
 
-                        if (!Directory.Exists(LoPath + "\\" + filename))
-                            try
-                            {
-                                Directory.CreateDirectory(LoPath + "\\" + filename);
-                            }
-                            catch
-                            {
-                                Form1.form1.Append_tbox_Show("フォルダ作成処理でエラーが発生しました" + "(" + LoPath + "\\" + filename + ')' + "\r\n");
-                                continue;
-                            }
-
-                        DownloadDirProcess(RePath + "/" + filename, LoPath + "\\" + filename);
+                        Form1.form1.Append_tbox_Show("シンボリックリンクはダウンロードしません" + "(" + RePath + "/" + InputLineExtraction(line, "filename") + ")" + "\r\n");
                     }
                     else
                     {
@@ -686,14 +685,13 @@ namespace SyncFTP
                     }
                     else if (line.StartsWith("l"))
                     {
+                        // シンボリックリンクはリンク先をたどらず、リンク自体を削除する
                         const int arrayFirst = 0;
                         int index = line.IndexOf("->");
-                        line = line.Substring(arrayFirst, index);           // 指定文字列前の文字列(フォルダおよびファイル名)まで切り出す
+                        line = line.Substring(arrayFirst, index - 1);           // " ->"より前の文字列(フォルダおよびファイル名)まで切り出す
 
-                        ReDirDeleteProcess(RePath + "/" + filename, all);
-
-                        if (!SendToServer("RMD " + RePath + "/" + filename, true))
-                            Form1.form1.Append_tbox_Show("FTPコマンドRMDの送信に失敗しました" + "\r\n");
+                        if (!SendToServer("DELE " + RePath + "/" + InputLineExtraction(line, "filename"), true))
+                            Form1.form1.Append_tbox_Show("FTPコマンドDELEの送信に失敗しました" + "\r\n");
                     }
                     else
                     {

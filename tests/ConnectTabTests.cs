@@ -128,6 +128,22 @@ namespace SyncFTP.Tests
         }
 
         [Fact]
+        public void ConnectReadsWelcomeOfSeveralLinesToItsLastLine()
+        {
+            // Over 75 characters, pyftpdlib sends it as "220-Welcome…", " Please…", "220 ".
+            using (var greeting = new FtpServer("Welcome to the test server.\\r\\n Please read the rules below before you upload anything."))
+            using (Form1 form = Start(Profile("test", greeting.Port, local: greeting.Root)))
+            {
+                form.cBox_SetName.SelectedItem = "test";
+                Raise(form, "btn_Connect_Click");
+                Assert.True(Data.Instance.IsConnect);
+                Assert.Contains(" Please read the rules", Log(form));
+                Assert.Contains("230 Login successful.", Log(form));
+                Raise(form, "btn_Dis_connect_Click");
+            }
+        }
+
+        [Fact]
         public void ExitDisconnectsAndClosesWindow()
         {
             using (Form1 form = StartOn())

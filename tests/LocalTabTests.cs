@@ -48,6 +48,27 @@ namespace SyncFTP.Tests
         }
 
         [Fact]
+        public void UploadThatCannotReadItsFileStillEndsTheTransfer()
+        {
+            using (var c = new Connected(server, s =>
+            {
+                File.WriteAllText(s.L("gone.bin"), "g");
+                // Sparse, over 2 GB: too long to read whole for the code conversion.
+                using (var f = File.Create(s.L("big.txt"))) f.SetLength(1L << 31);
+            }))
+            {
+                // It goes after the list shows it; the server then accepts STOR.
+                File.Delete(c.L("gone.bin"));
+                Menu(c.Form.listView_Local, "gone.bin", c.Form.menuItem_LoUpAuto);
+                Assert.Matches("アップロードファイルを開く処理でエラーが発生しました\\(.*gone.bin\\)\r\n226 ", Log(c.Form));
+
+                Menu(c.Form.listView_Local, "big.txt", c.Form.menuItem_LoUpload, "UTF8");
+                File.Delete(c.L("big.txt"));
+                Assert.Matches("big.txtのアップロード処理に失敗しました\r\n226 ", Log(c.Form));
+            }
+        }
+
+        [Fact]
         public void UploadWithCodeConvertsShiftJisTextToUtf8()
         {
             using (var c = new Connected(server, s => File.WriteAllBytes(s.L("sj.txt"), Encoding.GetEncoding("shift_jis").GetBytes(Japanese + "\r\n"))))

@@ -22,6 +22,8 @@ namespace SyncFTP.Tests
             return mode;
         }
 
+        private static void Link(string target, string link) => Process.Start("ln", $"-s {target} {link}").WaitForExit();
+
         [Fact]
         public void BrowseIntoFolderAndBackRemembersFolders()
         {
@@ -49,6 +51,7 @@ namespace SyncFTP.Tests
                 Directory.CreateDirectory(s.R("down/deep"));
                 File.WriteAllText(s.R("down/x.txt"), "remote x");
                 File.WriteAllBytes(s.R("down/deep/y.bin"), Binary);
+                Link("..", s.R("down/up"));
             }))
             {
                 Menu(c.Form.listView_Remote, "a.bin", c.Form.menuItem_ReDlAuto);
@@ -56,7 +59,38 @@ namespace SyncFTP.Tests
                 Menu(c.Form.listView_Remote, "down", c.Form.menuItem_ReDlAuto);
                 Assert.Equal("remote x", File.ReadAllText(c.L("down/x.txt")));
                 Assert.Equal(Binary, File.ReadAllBytes(c.L("down/deep/y.bin")));
+                // A link (here to the folder above) is not followed.
+                Assert.Equal(new[] { "deep", "x.txt" }, Directory.GetFileSystemEntries(c.L("down")).Select(Path.GetFileName).OrderBy(n => n));
                 Assert.Equal(new[] { "..", "down", "a.bin" }, Rows(c.Form.listView_Local));
+            }
+        }
+
+        [Fact]
+        public void DownloadRefusedOrOverTwoGigabytesKeepsLocalFilesAndGoesOn()
+        {
+            using (var c = new Connected(server, s =>
+            {
+                File.WriteAllText(s.R("a.txt"), "new");
+                File.WriteAllText(s.L("a.txt"), "keep");
+                Directory.CreateDirectory(s.R("vanished"));
+                Directory.CreateDirectory(s.R("big"));
+                File.WriteAllText(s.R("big/small.txt"), "s");
+                foreach (string huge in new[] { s.R("huge.bin"), s.R("big/huge.bin") })
+                    using (var f = File.Create(huge)) f.SetLength(1L << 31);
+            }))
+            {
+                // Both go after the list shows them, so the server refuses RETR and LIST.
+                File.Delete(c.R("a.txt"));
+                Directory.Delete(c.R("vanished"));
+                Answer(() => Menu(c.Form.listView_Remote, "a.txt", c.Form.menuItem_ReDlAuto), Box(DialogResult.OK));
+                Assert.Equal("keep", File.ReadAllText(c.L("a.txt")));
+                Menu(c.Form.listView_Remote, "vanished", c.Form.menuItem_ReDlAuto);
+                Assert.Contains("ファイルリストを取得できません", Log(c.Form));
+
+                // Over 2 GB, alone or in a folder: the size question; the rest of the folder comes.
+                foreach (string row in new[] { "huge.bin", "big" })
+                    Assert.Contains("2147483648バイト", Answer(() => Menu(c.Form.listView_Remote, row, c.Form.menuItem_ReDlAuto), Box(DialogResult.Cancel)).Single());
+                Assert.Equal("s", File.ReadAllText(c.L("big/small.txt")));
             }
         }
 
@@ -86,6 +120,9 @@ namespace SyncFTP.Tests
                 Directory.CreateDirectory(s.R("gone/deep"));
                 File.WriteAllText(s.R("gone/x.txt"), "x");
                 File.WriteAllText(s.R("gone/deep/y.txt"), "y");
+                Directory.CreateDirectory(s.Remote + "-keep");
+                File.WriteAllText(s.Remote + "-keep/k.txt", "k");
+                Link(s.Remote + "-keep", s.R("gone/deep/lk"));
             }))
             {
                 Answer(() => Menu(c.Form.listView_Remote, "a.txt", c.Form.menuItem_ReChangeName),
@@ -105,6 +142,8 @@ namespace SyncFTP.Tests
                     Box(DialogResult.OK), Box(DialogResult.OK));
                 Assert.Equal("選択したフォルダ内全てのデータを削除してもよろしいですか？", texts[1]);
                 Assert.False(Directory.Exists(c.R("gone")));
+                // The link inside goes, not what it points to.
+                Assert.True(File.Exists(c.Remote + "-keep/k.txt"));
 
                 Answer(() => Menu(c.Form.listView_Remote, null, c.Form.menuItem_ReMakeDir),
                     Fill("btn_ok", "tBox_InputName", "made"));

@@ -24,14 +24,19 @@ namespace SyncFTP.Tests
         public readonly int Port;
         private readonly Process process;
 
-        public FtpServer()
+        public FtpServer() : this(null) { }
+
+        /// <summary>With a banner (a Python string literal's text) the server greets with it.</summary>
+        internal FtpServer(string banner)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
+            string run = banner == null ? "-m pyftpdlib" : "-c \"import runpy; from pyftpdlib.handlers import FTPHandler; " +
+                $"FTPHandler.banner = '{banner}'; runpy.run_module('pyftpdlib', run_name='__main__')\"";
             process = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                $"-m pyftpdlib -i 127.0.0.1 -p {Port} -w -d {Root} -u {User} -P {Pass}")
+                $"{run} -i 127.0.0.1 -p {Port} -w -d {Root} -u {User} -P {Pass}")
             { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
             process.BeginErrorReadLine();
             process.BeginOutputReadLine();
