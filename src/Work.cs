@@ -1242,11 +1242,10 @@ namespace SyncFTP
             IPEndPoint localEndPoint = (IPEndPoint)tcpListener.LocalEndpoint;
             Form1.form1.Append_tbox_Show(localEndPoint.ToString() + "\r\n");
 
-            // Despite the names, lowInt is the high byte and highInt the low byte, which is the
-            // order PORT needs: port 6244 gives 24,100.
-            int lowInt = localEndPoint.Port / 256;
-            int highInt = localEndPoint.Port % 256;
-            return connectStr + "," + lowInt + "," + highInt;
+            // The high byte comes first, as PORT needs: port 6244 gives 24,100.
+            int highByte = localEndPoint.Port / 256;
+            int lowByte = localEndPoint.Port % 256;
+            return connectStr + "," + highByte + "," + lowByte;
 
         }
 
