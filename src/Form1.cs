@@ -589,10 +589,10 @@ namespace SyncFTP
         }
 
         // リモートの表示パスを変更する
-        public void T_box_RemotePathChange(string strLocalPath)
+        public void T_box_RemotePathChange(string strRemotePath)
         {
-            tbox_RemotePath_L.Text = strLocalPath;
-            tbox_RemotePath_R.Text = strLocalPath;
+            tbox_RemotePath_L.Text = strRemotePath;
+            tbox_RemotePath_R.Text = strRemotePath;
         }
         
         // 閉じる

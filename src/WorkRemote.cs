@@ -57,10 +57,10 @@ namespace SyncFTP
             {
                 // Column 4 holds the entry kind: "2" is a file and "1" is a folder, the same codes
                 // Download and RemoteDelete test.
-                string Isdirectory = Form1.form1.listView_Remote.FocusedItem.SubItems[4].Text;
+                string DirOrFile = Form1.form1.listView_Remote.FocusedItem.SubItems[4].Text;
 
                 // ディレクトリ以外では処理を行わない
-                if (Isdirectory == "2")
+                if (DirOrFile == "2")
                     return;
 
                 string RePath = Form1.form1.listView_Remote.FocusedItem.Text;
