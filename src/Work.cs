@@ -176,11 +176,7 @@ namespace SyncFTP
                     Form1.form1.Append_tbox_Show("-->>> " + newCommand);
                 }
             }
-            byte[] sendBytes = new byte[1024];
-
-            // The array allocated above is replaced here; the real size is whatever the server
-            // encoding produces for the line.
-            sendBytes = data.ServerEnc.GetBytes(newCommand.ToCharArray());
+            byte[] sendBytes = data.ServerEnc.GetBytes(newCommand);
             try
             {
                 data.NetStream_Ctrl.Write(sendBytes, 0, sendBytes.Length);
@@ -1253,7 +1249,6 @@ namespace SyncFTP
         {
             //応答メッセージを返可能になるまで待つ
             int wait = 1;
-            int i = 1;
             int j = 0;
             while (true){
                 // Time is counted before sleeping, so the limit is reached after delays of 1, 2, 4
@@ -1277,7 +1272,6 @@ namespace SyncFTP
                     Form1.form1.Append_tbox_Show("レスポンスコード読み取り処理がタイムアウトしました\r\n");
                     return false;
                 }
-                i++;
                 //待ち時間調整 上限は2秒
                 if (wait > 2000)
                 {

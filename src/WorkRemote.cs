@@ -232,7 +232,7 @@ namespace SyncFTP
             if (data.RemotePath == "/")
                 path = "/" + data.RemotoSelectListViewItem.Text;
             else
-                path = data.RemotePath + "/" + data.RemotoSelectListViewItem.Text; ;
+                path = data.RemotePath + "/" + data.RemotoSelectListViewItem.Text;
             if (SendToServer("SITE CHMOD " + perm + " " + path, true))
                 GetMessage(true);
             else
