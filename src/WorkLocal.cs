@@ -391,8 +391,8 @@ namespace SyncFTP
 
             IPEndPoint endPoint = null;
 
-            // false selects the upload variant of the PASV setup; null means no usable data
-            // endpoint was obtained.
+            // false keeps the PASV command and its reply out of the log; null means no usable
+            // data endpoint was obtained.
             endPoint = PasvServerInfo(false);
 
             if (endPoint == null)
