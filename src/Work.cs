@@ -1139,7 +1139,7 @@ namespace SyncFTP
                         int strI = inputLine.IndexOf("->");
                         // Removes " -> target" so the link's own name is what the filename group
                         // captures.
-                        inputLine = inputLine.Substring(0, strI);
+                        inputLine = inputLine.Substring(0, strI - 1);
                         MakeNewItem(inputLine, 1);
                     }
                     else

@@ -27,7 +27,7 @@ namespace SyncFTP.Tests
         [Fact]
         public void BrowseIntoFolderAndBackRemembersFolders()
         {
-            using (var c = new Connected(server, s => { Directory.CreateDirectory(s.R("dir")); File.WriteAllText(s.R("dir/inner.txt"), "x"); }, savePath: "1"))
+            using (var c = new Connected(server, s => { Directory.CreateDirectory(s.R("dir")); File.WriteAllText(s.R("dir/inner.txt"), "x"); Link("dir", s.R("lnk")); }, savePath: "1"))
             {
                 string top = c.Form.tbox_RemotePath_R.Text;
                 Open(c.Form, c.Form.listView_Remote, "dir");
@@ -37,8 +37,13 @@ namespace SyncFTP.Tests
                 Assert.Equal(c.Local, Setting("test", "LocalPath"));
 
                 Open(c.Form, c.Form.listView_Remote, "..");
-                Assert.Equal(new[] { "..", "dir" }, Rows(c.Form.listView_Remote));
+                Assert.Equal(new[] { "..", "dir", "lnk" }, Rows(c.Form.listView_Remote));
                 Assert.Equal(top, Setting("test", "ServerPath"));
+
+                // A folder that is a link opens under its own name.
+                Open(c.Form, c.Form.listView_Remote, "lnk");
+                Assert.Equal(new[] { "..", "inner.txt" }, Rows(c.Form.listView_Remote));
+                Assert.Equal(top + "/lnk", c.Form.tbox_RemotePath_R.Text);
             }
         }
 
